@@ -1,7 +1,34 @@
+using System;
 using System.Xml.Serialization;
 
 namespace Ixdalor.Ad
 {
+    /// <summary>
+    /// Base of the events that the SDK sends to its server.
+    /// </summary>
+    [Serializable]
+    public class AdEvent
+    {
+        /// <summary>
+        /// The event type identifier.
+        /// </summary>
+        [XmlElement("EventId")]
+        public string EventId { get; internal set; }
+
+        internal AdEvent()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="Ixdalor.Ad.AdEvent"/> class.
+        /// </summary>
+        /// <param name="eventId">Event type identifier</param>
+        public AdEvent(string eventId)
+        {
+            EventId = eventId;
+        }
+    }
+
     /// <summary>
     /// Categories of failure reported for an ad request.
     /// </summary>

@@ -93,7 +93,7 @@ namespace Ixdalor.Ad
                 {"app_ver", platform.BundleVersion},
                 {"app_id", platform.AppId},
                 {"duid", platform.DUID},
-                {"uiid", platform.DUID},
+                {"uiid", platform.UIID},
                 {"bundle_id", platform.BundleId},
                 {"sdk_type", platform.SDKType},
                 {"sdk_ver", "0.4.1"},
@@ -114,7 +114,6 @@ namespace Ixdalor.Ad
                 {"payload", Payload},
                 {"idfa", platform.IDFA},
             };
-            // Both "duid" and "uiid" carry the same DUID value.
             return properties;
         }
 

@@ -80,8 +80,8 @@ namespace Ixdalor.Core.Base.Util {
                         // only logged.
                         XmlSerializer formatter = new XmlSerializer(obj.GetType());
                         formatter.Serialize(sw, obj);
-                        fs.Close();
                         sw.Close();
+                        fs.Close();
                     }
                 } catch (Exception e) {
                     MLog.e("Unable to write to " + name);
@@ -139,8 +139,8 @@ namespace Ixdalor.Core.Base.Util {
                         StreamWriter sw = new StreamWriter(fs, encoding);
                         XmlSerializer formatter = new XmlSerializer(obj.GetType());
                         formatter.Serialize(sw, obj);
-                        fs.Close();
                         sw.Close();
+                        fs.Close();
                         MLog.ifo("save {0}.", fileName);
                     }
                 } catch (Exception e) {

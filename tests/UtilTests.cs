@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Ixdalor.Core.Base.Bridge;
 using Ixdalor.Core.Base.Common;
 using Ixdalor.Core.Base.Ui.Mock;
@@ -69,6 +70,9 @@ namespace Ixdalor.Tests
             Capture(() =>
             {
                 Assert.Equal("hello\n", Runtime.ExecCommand("echo", "hello", null));
+                Task<string> loud = Task.Run(() => Runtime.ExecCommand("sh", "-c \"yes | head -c 100000 >&2; echo done\"", null));
+                Assert.True(loud.Wait(TimeSpan.FromSeconds(30)));
+                Assert.Equal("done\n", loud.Result);
                 Assert.Null(Runtime.ExecCommand("false", null, null));
                 Assert.Null(Runtime.ExecCommand("no-such-program", null, null));
                 Assert.Null(Runtime.ExecCommand(null, null, null));

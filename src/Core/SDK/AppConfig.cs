@@ -109,12 +109,12 @@ namespace Ixdalor.Core.SDK
 		{
 			lock (syncLock) {
 				try {
+					Backup = Instance;
 					Instance.appId = appId;
 					Instance.serverType = serverType;
 					Instance.verifier = verifier;
 					Instance.useIDFA = useIDFA;
 					Instance.useAdvertisingID = useAdvertisingID;
-					Backup = Instance;
 					SerializeXmlUtil.SaveToAssets (CONFIG_NAME, instance);
 				} catch (Exception e) {
 					MLog.ex (e);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Security.Cryptography;
 using System.Diagnostics;
+using System.Threading.Tasks;
 using Ixdalor.Core.Base.Common;
 
 using UnityEngine;
@@ -220,9 +221,12 @@ namespace Ixdalor.Core.Base.Util
             {
                 // A missing or unstartable program throws here and ends in the catch below,
                 // returning null.
-                Process proc = Process.Start(psi);
+                using Process proc = Process.Start(psi);
+                // Standard error is read alongside standard output, so a child that fills either
+                // pipe first does not block.
+                Task<string> error = proc.StandardError.ReadToEndAsync();
                 string output = proc.StandardOutput.ReadToEnd();
-                string output2 = proc.StandardError.ReadToEnd();
+                string output2 = error.Result;
                 MLog.i("STDOUT : " + output);
                 MLog.i("STDERR : " + output2);
                 MLog.i("CURRENT DIR" + Directory.GetCurrentDirectory());

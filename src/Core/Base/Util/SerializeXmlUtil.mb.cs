@@ -76,8 +76,8 @@ namespace Ixdalor.Core.Base.Util {
                     using (FileStream fs = new FileStream(fileName, FileMode.Create)) {
                         Encoding encoding = Encoding.UTF8;
                         StreamWriter sw = new StreamWriter(fs, encoding);
-                        // The serializer uses the object's runtime type; a null obj throws and is
-                        // only logged.
+                        // The serializer uses the object's runtime type; a null obj throws, which is
+                        // logged and passed on to the caller.
                         XmlSerializer formatter = new XmlSerializer(obj.GetType());
                         formatter.Serialize(sw, obj);
                         sw.Close();
@@ -86,6 +86,7 @@ namespace Ixdalor.Core.Base.Util {
                 } catch (Exception e) {
                     MLog.e("Unable to write to " + name);
                     MLog.ex(e);
+                    throw;
                 }
             }
         }

@@ -224,11 +224,11 @@ namespace Ixdalor.Core.Base.Util
                 using Process proc = Process.Start(psi);
                 // Standard error is read alongside standard output, so a child that fills either
                 // pipe first does not block.
-                Task<string> error = proc.StandardError.ReadToEndAsync();
+                Task<string> errorReading = proc.StandardError.ReadToEndAsync();
                 string output = proc.StandardOutput.ReadToEnd();
-                string output2 = error.Result;
+                string errorOutput = errorReading.Result;
                 MLog.i("STDOUT : " + output);
-                MLog.i("STDERR : " + output2);
+                MLog.i("STDERR : " + errorOutput);
                 MLog.i("CURRENT DIR" + Directory.GetCurrentDirectory());
                 proc.WaitForExit();
                 // A nonzero exit gives null even when stdout had text; stderr is only logged,

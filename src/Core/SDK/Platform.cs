@@ -257,9 +257,8 @@ namespace Ixdalor.Core.SDK
 
 				// cookie
 				SDKCookieDomain = "." + URLConfig.SP_WEB_BASE_DOMAIN;
-				string adKey = string.Empty;
 				// Cookie names come out as e.g. "SP_AD_SDK_TYPE"; SP_SDK_DUID takes no AD_ part.
-				adKey = "AD_";
+				string adKey = "AD_";
 				Dictionary<string,string> cookies = new Dictionary<string, string> ();
 				cookies.Add("SP_" + adKey + "SDK_TYPE", SDKType);
 				cookies.Add("SP_" + adKey + "SDK_GAME_ID", appConfig.appId);

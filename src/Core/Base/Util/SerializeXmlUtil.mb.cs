@@ -53,8 +53,7 @@ namespace Ixdalor.Core.Base.Util {
                     // returns null like a missing file.
                     XmlSerializer xmlSerializer = new XmlSerializer(type);
                     using (Stream myFileStream = new MemoryStream(ta.bytes)) {
-                        object obj = xmlSerializer.Deserialize(myFileStream);
-                        return obj;
+                        return xmlSerializer.Deserialize(myFileStream);
                     }
                 } catch (Exception e) {
                     MLog.e("Unable to load from " + name);
@@ -74,8 +73,7 @@ namespace Ixdalor.Core.Base.Util {
                 try {
                     string fileName = ASSETS_PATH + name + SUFFIX;
                     using (FileStream fs = new FileStream(fileName, FileMode.Create)) {
-                        Encoding encoding = Encoding.UTF8;
-                        StreamWriter sw = new StreamWriter(fs, encoding);
+                        StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
                         // The serializer uses the object's runtime type; a null obj throws, which is
                         // logged and passed on to the caller.
                         XmlSerializer formatter = new XmlSerializer(obj.GetType());
@@ -136,8 +134,7 @@ namespace Ixdalor.Core.Base.Util {
                 try {
                     string fileName = Path.Combine(DATA_PATH, name + SUFFIX);
                     using (FileStream fs = new FileStream(fileName, FileMode.Create)) {
-                        Encoding encoding = Encoding.UTF8;
-                        StreamWriter sw = new StreamWriter(fs, encoding);
+                        StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
                         XmlSerializer formatter = new XmlSerializer(obj.GetType());
                         formatter.Serialize(sw, obj);
                         sw.Close();
